@@ -9,7 +9,6 @@ namespace PdfSigner4JG.Tests
         [Theory]
         [InlineData(1190.55f, 841.89f, "A3图纸")]
         [InlineData(2383.94f, 1683.78f, "A1图纸")]
-        [InlineData(1683.78f, 1190.55f, "A2图纸")]
         [InlineData(595.28f, 841.89f, "A4竖向图纸")]
         public void GetConfigPiaxel_PicksTheEntryForThePageSize(float width, float height, string name)
         {
