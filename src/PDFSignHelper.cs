@@ -527,7 +527,7 @@ namespace PdfSigner4JG
                     AddSignTime(signatureAppearance);
                     rect = GetRectSg(rc, boxrc, 1, type);
                 }
-                else if (type == 4 || type == 5 || type == 6 || type == 7 || type == 11)
+                else if (type == 4 || type == 5 || type == 6 || type == 7 || type == 8 || type == 9 || type == 11)
                 {
                     rect = GetRectSgOutBack(rc, boxrc);
                 }

@@ -47,7 +47,7 @@ namespace PdfSigner4JG.Tests
         {
             string dir = Helper.TempDir();
             string src = Helper.Data("a3.pdf");
-            StampType[] types = { StampType.项目负责人图章, StampType.施工出图章, StampType.注册建筑师章, StampType.注册结构师章 };
+            StampType[] types = { StampType.项目负责人图章, StampType.施工出图章, StampType.注册建筑师章, StampType.注册结构师章, StampType.注册电气工程师, StampType.注册公用设备工程师 };
             for (int i = 0; i < types.Length; i++)
             {
                 string log;
@@ -65,9 +65,12 @@ namespace PdfSigner4JG.Tests
             // 施工出图章 sits one seal height above it
             Assert.Equal(pos[0].position.Left, pos[1].position.Left, 0);
             Assert.Equal(pos[0].position.Bottom + 24, pos[1].position.Bottom, 0);
-            // the second registered seal is lifted by 110
-            Assert.Equal(pos[2].position.Bottom + 110, pos[3].position.Bottom, 0);
-            Assert.Equal(pos[2].position.Left, pos[3].position.Left, 0);
+            // each further registered seal is lifted by 110
+            for (int i = 3; i < types.Length; i++)
+            {
+                Assert.Equal(pos[i - 1].position.Bottom + 110, pos[i].position.Bottom, 0);
+                Assert.Equal(pos[2].position.Left, pos[i].position.Left, 0);
+            }
         }
 
         [Theory]
