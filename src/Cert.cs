@@ -54,7 +54,15 @@ namespace PdfSigner4JG
             else
                 instream = new MemoryStream(rawData);
             //读取证书
-            pk12 = new Pkcs12Store(instream, password.ToCharArray());
+            try
+            {
+                pk12 = new Pkcs12Store(instream, password.ToCharArray());
+            }
+            catch
+            {
+                instream.Close();
+                throw;
+            }
             // The first alias with a private key entry is preferred.
             foreach (String stemp in pk12.Aliases)
             {

@@ -47,7 +47,7 @@ namespace PdfSigner4JG
             try
             {
                 // A zero-length file is skipped with result 0 before PdfReader is constructed.
-                FileStream fs = new FileStream(SourcePdfFileName, FileMode.Open);
+                FileStream fs = new FileStream(SourcePdfFileName, FileMode.Open, FileAccess.Read);
                 if (fs.Length == 0)
                 {
                     debugMsg("空文件跳过 : " + SourcePdfFileName);
@@ -496,11 +496,16 @@ namespace PdfSigner4JG
             {
                 // Reads the seal image from the USB key and applies 0.8 transparency. The image is
                 // re-encoded as PNG so iTextSharp keeps the alpha channel.
-                var img = ImgHelp.TransparentImage(System.Drawing.Image.FromStream(USBDevice.GetImgStreamFromDevice()), 0.8f);
+                var deviceStream = USBDevice.GetImgStreamFromDevice();
+                var deviceImg = System.Drawing.Image.FromStream(deviceStream);
+                var img = ImgHelp.TransparentImage(deviceImg, 0.8f);
                 var stream = new MemoryStream();
                 img.Save(stream, ImageFormat.Png);
                 var signatureImg = iTextSharp.text.Image.GetInstance(stream.ToArray());
                 stream.Close();
+                img.Dispose();
+                deviceImg.Dispose();
+                deviceStream.Close();
 
                 signatureAppearance.Acro6Layers = true;
                 signatureAppearance.Layer4Text = "";
@@ -542,41 +547,49 @@ namespace PdfSigner4JG
             // here, so the caller must open a new reader on the returned file.
             string tempfilepath = FileOperation.getTempFile();
             FileStream signedPdf = new FileStream(tempfilepath, FileMode.Create);
-            PdfStamper pdfStamper =
-                        PdfStamper.CreateSignature(pdfReader, signedPdf, '\0', null, true);
-            PdfSignatureAppearance signatureAppearance;
-            Rectangle pos;
-            int count = pdfReader.NumberOfPages;
-            signatureAppearance = getsignatureApp(cert, type, pdfReader, imgUrl, pdfStamper, out pos, count);
-            // 背景图
-            if (type == 2)
+            try
             {
-                Rectangle pageRc = pdfReader.GetPageSizeWithRotation(1);
-                Rectangle cropRc = pdfReader.GetCropBox(1);
-                int picWid = Tools.MillimetersToPiaxels(80);
-                int picH = Tools.MillimetersToPiaxels(50);
-                drawBackImg(imgUrl, signatureAppearance, pageRc, cropRc, picWid, picH, 1);
-                if (pdfReader.NumberOfPages > 1)
+                PdfStamper pdfStamper =
+                            PdfStamper.CreateSignature(pdfReader, signedPdf, '\0', null, true);
+                PdfSignatureAppearance signatureAppearance;
+                Rectangle pos;
+                int count = pdfReader.NumberOfPages;
+                signatureAppearance = getsignatureApp(cert, type, pdfReader, imgUrl, pdfStamper, out pos, count);
+                // 背景图
+                if (type == 2)
                 {
-                    pageRc = pdfReader.GetPageSizeWithRotation(pdfReader.NumberOfPages);
-                    cropRc = pdfReader.GetCropBox(pdfReader.NumberOfPages);
-                    // With more than one page, the background is drawn on the first and the last
-                    // page.
-                    drawBackImg(imgUrl, signatureAppearance, pageRc, cropRc, picWid, picH, count);
+                    Rectangle pageRc = pdfReader.GetPageSizeWithRotation(1);
+                    Rectangle cropRc = pdfReader.GetCropBox(1);
+                    int picWid = Tools.MillimetersToPiaxels(80);
+                    int picH = Tools.MillimetersToPiaxels(50);
+                    drawBackImg(imgUrl, signatureAppearance, pageRc, cropRc, picWid, picH, 1);
+                    if (pdfReader.NumberOfPages > 1)
+                    {
+                        pageRc = pdfReader.GetPageSizeWithRotation(pdfReader.NumberOfPages);
+                        cropRc = pdfReader.GetCropBox(pdfReader.NumberOfPages);
+                        // With more than one page, the background is drawn on the first and the last
+                        // page.
+                        drawBackImg(imgUrl, signatureAppearance, pageRc, cropRc, picWid, picH, count);
+                    }
                 }
+
+
+                // sign here
+                String fieldName = "Signature" + 1 + DateTime.Now.ToString("yyyyMMddhhmmss:fff");
+                signatureAppearance.SetVisibleSignature(pos, pdfReader.NumberOfPages, fieldName);
+
+                // Digitally sign
+                // 盖章
+                MakeSignature.SignDetached(signatureAppearance, externalSignature, chain, null, null, tsaClient, 0, CryptoStandard.CMS);
+                pdfReader.Close();
+                pdfStamper.Close();
+                signedPdf.Close();
             }
-
-
-            // sign here
-            String fieldName = "Signature" + 1 + DateTime.Now.ToString("yyyyMMddhhmmss:fff");
-            signatureAppearance.SetVisibleSignature(pos, pdfReader.NumberOfPages, fieldName);
-
-            // Digitally sign
-            // 盖章
-            MakeSignature.SignDetached(signatureAppearance, externalSignature, chain, null, null, tsaClient, 0, CryptoStandard.CMS);
-            pdfReader.Close();
-            pdfStamper.Close();
-            signedPdf.Close();
+            catch
+            {
+                signedPdf.Close();
+                throw;
+            }
 
             return tempfilepath;
         }
@@ -586,47 +599,54 @@ namespace PdfSigner4JG
 
             string tempfilepath = FileOperation.getTempFile();
             FileStream signedPdf = new FileStream(tempfilepath, FileMode.Create);
-            PdfStamper pdfStamper =
-                        PdfStamper.CreateSignature(pdfReader, signedPdf, '\0', null, true);
-            PdfSignatureAppearance signatureAppearance;
-            Rectangle pos;
-            signatureAppearance = getsignatureApp(cert, type, pdfReader, imgUrl, pdfStamper, out pos, signpage);
-
-            if (type == 2)
+            try
             {
-                // 防止盖背景图片
-                if (addbackimg)
-                {
-                    Rectangle pageRc;
-                    Rectangle cropRc;
-                    int picWid = Tools.MillimetersToPiaxels(80);
-                    int picH = Tools.MillimetersToPiaxels(50);
+                PdfStamper pdfStamper =
+                            PdfStamper.CreateSignature(pdfReader, signedPdf, '\0', null, true);
+                PdfSignatureAppearance signatureAppearance;
+                Rectangle pos;
+                signatureAppearance = getsignatureApp(cert, type, pdfReader, imgUrl, pdfStamper, out pos, signpage);
 
-                    for (int i = 1; i <= pdfReader.NumberOfPages; i++)
+                if (type == 2)
+                {
+                    // 防止盖背景图片
+                    if (addbackimg)
                     {
-                        pageRc = pdfReader.GetPageSizeWithRotation(i);
-                        cropRc = pdfReader.GetCropBox(i);
-                        drawBackImg(imgUrl, signatureAppearance, pageRc, cropRc, picWid, picH, i);
+                        Rectangle pageRc;
+                        Rectangle cropRc;
+                        int picWid = Tools.MillimetersToPiaxels(80);
+                        int picH = Tools.MillimetersToPiaxels(50);
+
+                        for (int i = 1; i <= pdfReader.NumberOfPages; i++)
+                        {
+                            pageRc = pdfReader.GetPageSizeWithRotation(i);
+                            cropRc = pdfReader.GetCropBox(i);
+                            drawBackImg(imgUrl, signatureAppearance, pageRc, cropRc, picWid, picH, i);
+                        }
                     }
                 }
+
+
+
+                // sign here
+                if (signpage > pdfReader.NumberOfPages)
+                {
+                    signpage = pdfReader.NumberOfPages;
+                }
+                String fieldName = "Signature" + 1 + DateTime.Now.ToString("yyyyMMddhhmmss:fff");
+                signatureAppearance.SetVisibleSignature(pos, signpage, fieldName);
+
+                // Digitally sign
+                // 盖章
+                MakeSignature.SignDetached(signatureAppearance, externalSignature, chain, null, null, tsaClient, 0, CryptoStandard.CMS);
+                pdfReader.Close();
+                pdfStamper.Close();
             }
-
-
-
-            // sign here
-            if (signpage > pdfReader.NumberOfPages)
+            catch
             {
-                signpage = pdfReader.NumberOfPages;
+                signedPdf.Close();
+                throw;
             }
-            String fieldName = "Signature" + 1 + DateTime.Now.ToString("yyyyMMddhhmmss:fff");
-            signatureAppearance.SetVisibleSignature(pos, signpage, fieldName);
-
-            // Digitally sign
-            // 盖章
-            MakeSignature.SignDetached(signatureAppearance, externalSignature, chain, null, null, tsaClient, 0, CryptoStandard.CMS);
-            // Unlike SignLast, this method leaves the temp FileStream unclosed.
-            pdfReader.Close();
-            pdfStamper.Close();
 
             return tempfilepath;
         }

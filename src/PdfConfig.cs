@@ -173,7 +173,9 @@ namespace PdfSigner4JG
                 }
             }
 
-            // Reached when no pair decides, so callers must handle a null result.
+            // Reached only when there is no pair to compare (two or three entries): the one size
+            // between the first entry and the last is used.
+            cfg = m_cfgList[1];
             return cfg;
         }
 
@@ -373,8 +375,6 @@ namespace PdfSigner4JG
                             {
                                 item.name = "文本";
                             }
-                            // Only locations 1 to 4 are read here; locations 5 and 6 keep their
-                            // defaults of zero.
                             foreach (XmlNode xNode in appNode.SelectNodes("SignLocation1"))
                             {
                                 int page = Convert.ToInt32(xNode.SelectSingleNode("Page").InnerText);
@@ -414,6 +414,26 @@ namespace PdfSigner4JG
                                 item.cfgLocation4.page = page;
                                 item.cfgLocation4.lx = lx;
                                 item.cfgLocation4.ly = ly;
+                            }
+                            foreach (XmlNode xNode in appNode.SelectNodes("SignLocation5"))
+                            {
+                                int page = Convert.ToInt32(xNode.SelectSingleNode("Page").InnerText);
+                                int lx = Convert.ToInt32(xNode.SelectSingleNode("x").InnerText);
+                                int ly = Convert.ToInt32(xNode.SelectSingleNode("y").InnerText);
+
+                                item.cfgLocation5.page = page;
+                                item.cfgLocation5.lx = lx;
+                                item.cfgLocation5.ly = ly;
+                            }
+                            foreach (XmlNode xNode in appNode.SelectNodes("SignLocation6"))
+                            {
+                                int page = Convert.ToInt32(xNode.SelectSingleNode("Page").InnerText);
+                                int lx = Convert.ToInt32(xNode.SelectSingleNode("x").InnerText);
+                                int ly = Convert.ToInt32(xNode.SelectSingleNode("y").InnerText);
+
+                                item.cfgLocation6.page = page;
+                                item.cfgLocation6.lx = lx;
+                                item.cfgLocation6.ly = ly;
                             }
 
                             m_cfgList.Add(item);
@@ -460,7 +480,7 @@ namespace PdfSigner4JG
                 }
 
                 // Unlike the parameterless overload, the list is cleared only after the file
-                // loads, so a missing file keeps the current entries. Names are not read here.
+                // loads, so a missing file keeps the current entries.
                 m_cfgList.Clear();
                 foreach (XmlNode node in xListRoot)
                 {
@@ -475,6 +495,7 @@ namespace PdfSigner4JG
                             XmlNode appNode = listApps[i];
                             CfgApp item = new CfgApp();
                             item.type = appNode.Attributes["type"].Value;
+                            item.name = appNode.Attributes["name"].Value;
                             foreach (XmlNode xNode in appNode.SelectNodes("SignLocation1"))
                             {
                                 int page = Convert.ToInt32(xNode.SelectSingleNode("Page").InnerText);

@@ -99,6 +99,7 @@ namespace PdfSigner4JG.Tests
                 using (MainForm restarted = Open())
                 {
                     Assert.Equal(100, restarted.m_pdfCfg.m_cfgList[1].cfgLocation3.lx);
+                    Assert.Equal("A3图纸", restarted.m_pdfCfg.m_cfgList[1].name);
                 }
             });
         }

@@ -16,12 +16,12 @@ namespace PdfSigner4JG.Tests
         }
 
         [Fact]
-        public void GetConfigPiaxel_WithoutASizeTakesTheLastEntry_AndTooFewEntriesFindNone()
+        public void GetConfigPiaxel_WithoutASizeTakesTheLastEntry_AndWithOneSizeTakesThatSize()
         {
             PdfConfig cfg = Helper.ShippedConfig();
             Assert.Equal("文本", cfg.GetConfigPiaxel(null).name);
-            cfg.m_cfgList.RemoveRange(2, 3);
-            Assert.Null(cfg.GetConfigPiaxel(new Rectangle(0, 0, 1190.55f, 841.89f)));
+            cfg.m_cfgList.RemoveRange(2, 2);
+            Assert.Equal("A3图纸", cfg.GetConfigPiaxel(new Rectangle(0, 0, 1190.55f, 841.89f)).name);
         }
 
         [Fact]
@@ -41,6 +41,8 @@ namespace PdfSigner4JG.Tests
                 PdfConfig cfg = Helper.ShippedConfig();
                 cfg.m_cfgList[1].cfgLocation1.page = -2;
                 cfg.m_cfgList[1].cfgLocation4.ly = 77;
+                cfg.m_cfgList[1].cfgLocation5.lx = 55;
+                cfg.m_cfgList[1].cfgLocation6.ly = 66;
                 cfg.m_TsaUrl = "http://127.0.0.1:8092/";
                 cfg.FirstFlag = true;
                 cfg.SaveConfig();
@@ -49,6 +51,8 @@ namespace PdfSigner4JG.Tests
                 Assert.Equal(5, loaded.m_cfgList.Count);
                 Assert.Equal(-2, loaded.m_cfgList[1].cfgLocation1.page);
                 Assert.Equal(77, loaded.m_cfgList[1].cfgLocation4.ly);
+                Assert.Equal(55, loaded.m_cfgList[1].cfgLocation5.lx);
+                Assert.Equal(66, loaded.m_cfgList[1].cfgLocation6.ly);
                 Assert.Equal("A3图纸", loaded.m_cfgList[1].name);
                 Assert.Equal("http://127.0.0.1:8092/", loaded.m_TsaUrl);
                 Assert.True(loaded.FirstFlag);
